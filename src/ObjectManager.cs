@@ -130,8 +130,11 @@ public class ObjectManager : MonoBehaviour
             placeableObject.objectDrag.transform.position = objectData.position;
             placeableObject.objectDrag.transform.rotation = objectData.rotation;
 
-            // Only _list is refilled here.
+            // The data list is refilled too, and ids go on past the loaded ones, so the next save
+            // keeps the loaded pieces and a new piece gets an id no loaded piece has.
             _list.Add(placeableObject);
+            _objectDataList.Add(objectData);
+            id = Mathf.Max(id, objectData.id + 1);
         }
     }
 

@@ -118,8 +118,7 @@ namespace UnityEngine
 
         private static float Degrees(float radians)
         {
-            float degrees = radians / Mathf.Deg2Rad % 360f;
-            return degrees < 0f ? degrees + 360f : degrees;
+            return (radians / Mathf.Deg2Rad % 360f + 360f) % 360f;
         }
     }
 

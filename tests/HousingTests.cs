@@ -103,7 +103,7 @@ public class HousingTests : SceneTest
         Assert.False(CanvasShows(0));
         Assert.Same(Placeable(1), BuildingSystem.objectToPlace);
 
-        Run("click Place", "click Brick", "click Wall", "press -2.5 0.5", "release");
+        Assert.DoesNotContain("Exception", Output("click Place", "click Brick", "click Wall", "press -2.5 0.5", "release"));
         Assert.Equal(2, Building.childCount);
         Assert.Null(BuildingSystem.objectToPlace);
         Assert.False(CanvasShows(1));

@@ -210,7 +210,7 @@ namespace UnityEngine
             set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 forward => rotation * new Vector3(0f, 0f, 1f);
         public Vector3 right => rotation * new Vector3(1f, 0f, 0f);
 

@@ -11,7 +11,6 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = new Vector3(1f, 1f, 1f);
 
         /// <summary>
@@ -24,7 +23,7 @@ namespace UnityEngine
                 System.Numerics.Vector3.Abs(Vector3.To(rotation * new Vector3(size.x / 2f, 0f, 0f))) +
                 System.Numerics.Vector3.Abs(Vector3.To(rotation * new Vector3(0f, size.y / 2f, 0f))) +
                 System.Numerics.Vector3.Abs(Vector3.To(rotation * new Vector3(0f, 0f, size.z / 2f)));
-            return (Vector3.To(transform.position + rotation * center), extents);
+            return (Vector3.To(transform.position), extents);
         }
     }
 
@@ -74,9 +73,9 @@ namespace UnityEngine
 
     public class Camera : Component
     {
-        public float fieldOfView = 60f;
-        public int pixelWidth = 1920;
-        public int pixelHeight = 1080;
+        private const float FieldOfView = 60f;
+        private const float Width = 1920f;
+        private const float Height = 1080f;
 
         /// <summary>
         /// The active camera tagged "MainCamera".
@@ -85,11 +84,11 @@ namespace UnityEngine
             .Where(o => o.activeInHierarchy && o.CompareTag("MainCamera"))
             .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
-        private float Slope => System.MathF.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+        private static float Slope => System.MathF.Tan(FieldOfView * Mathf.Deg2Rad / 2f);
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            var local = new Vector3((2f * position.x / pixelWidth - 1f) * Slope * pixelWidth / pixelHeight, (2f * position.y / pixelHeight - 1f) * Slope, 1f);
+            var local = new Vector3((2f * position.x / Width - 1f) * Slope * Width / Height, (2f * position.y / Height - 1f) * Slope, 1f);
             return new Ray { origin = transform.position, direction = (transform.rotation * local).normalized };
         }
 
@@ -97,8 +96,8 @@ namespace UnityEngine
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
             return new Vector3(
-                (local.x / (local.z * Slope * pixelWidth / pixelHeight) + 1f) * pixelWidth / 2f,
-                (local.y / (local.z * Slope) + 1f) * pixelHeight / 2f,
+                (local.x / (local.z * Slope * Width / Height) + 1f) * Width / 2f,
+                (local.y / (local.z * Slope) + 1f) * Height / 2f,
                 local.z);
         }
     }

@@ -73,6 +73,7 @@ public static class Commands
                 }
                 break;
             case "show":
+                Engine.Frame();
                 Show();
                 break;
             case null:

@@ -31,6 +31,7 @@ public class CameraMovement : MonoBehaviour
     public float duration = 0.3f;
     public float magnitude = 0.05f;
     private Vector3 originalPosition;
+    private bool isShaking;
 
     void Awake()
     {
@@ -141,10 +142,13 @@ public class CameraMovement : MonoBehaviour
 
     /// <summary>
     /// Jitters local x and y by up to ±magnitude each frame for duration seconds, then restores the
-    /// start position.
+    /// start position. A shake that comes while one runs is dropped, or it would take the jittered
+    /// position for the start.
     /// </summary>
     private IEnumerator Shake()
     {
+        if (isShaking) yield break;
+        isShaking = true;
         originalPosition = transform.localPosition;
         float elapsed = 0f;
 
@@ -159,6 +163,7 @@ public class CameraMovement : MonoBehaviour
         }
 
         transform.localPosition = originalPosition;
+        isShaking = false;
     }
     #endregion
 }

@@ -81,9 +81,9 @@ public class SeasonAndCameraTests : SceneTest
     }
 
     [Fact]
-    public void AShakeEndsWhereTheCameraStood()
+    public void ShakesEndWhereTheCameraStoodEvenWhenTheyOverlap()
     {
-        Run("click Wall", "frames 20");
+        Run("click Wall", "click Delete", "frames 20");
 
         Assert.Equal(CameraStart, Camera.position);
     }

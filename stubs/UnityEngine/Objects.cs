@@ -133,7 +133,7 @@ namespace UnityEngine
         /// <summary>
         /// Looks through this object and its active children, depth first.
         /// </summary>
-        public T GetComponentInChildren<T>() => Engine.SceneObjects(this).Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).FirstOrDefault();
+        public T GetComponentInChildren<T>() => Engine.Active<T>(this).FirstOrDefault();
 
         public T AddComponent<T>() where T : Component, new()
         {

@@ -52,7 +52,7 @@ namespace UnityEngine
             float nearest = float.MaxValue;
             System.Numerics.Vector3 origin = Vector3.To(ray.origin);
             System.Numerics.Vector3 direction = Vector3.To(ray.direction);
-            foreach (BoxCollider box in Engine.Colliders().Where(c => c.gameObject.layer != IgnoreRaycastLayer))
+            foreach (BoxCollider box in Engine.Active<BoxCollider>().Where(c => c.gameObject.layer != IgnoreRaycastLayer))
             {
                 (System.Numerics.Vector3 center, System.Numerics.Vector3 extents) = box.Bounds();
                 System.Numerics.Vector3 t1 = (center - extents - origin) / direction;

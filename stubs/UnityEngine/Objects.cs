@@ -162,7 +162,16 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        private GameObject _gameObject;
+
+        /// <summary>
+        /// As in Unity, a destroyed component's object can't be reached.
+        /// </summary>
+        public GameObject gameObject
+        {
+            get => destroyed ? throw new MissingReferenceException($"The {GetType().Name} has been destroyed.") : _gameObject;
+            internal set => _gameObject = value;
+        }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
@@ -184,6 +193,13 @@ namespace UnityEngine
         }
 
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+    }
+
+    public class MissingReferenceException : System.Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
+        }
     }
 
     public class Transform : Component

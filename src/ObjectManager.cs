@@ -8,10 +8,10 @@ using UnityEngine;
 public class ObjectManager : MonoBehaviour
 {
     /// <summary>
-    /// Static, so it is shared by every ObjectManager and outlives the scene. Unity does not
-    /// serialize static fields.
+    /// The pieces this manager tracks. It goes with the scene, so a reloaded scene holds no
+    /// destroyed pieces.
     /// </summary>
-    [SerializeField] private static List<PlaceableObject> _list = new List<PlaceableObject>();
+    [SerializeField] private List<PlaceableObject> _list = new List<PlaceableObject>();
 
     [SerializeField] private List<BuildingStructs.ObjectData> _objectDataList = new List<BuildingStructs.ObjectData>();
 

@@ -95,11 +95,12 @@ public class BuildingSystem : MonoBehaviour
     }
     public void CancelSelected()
     {
-        // A piece that was never placed has no earlier pose to go back to, so cancelling destroys
-        // it. Otherwise its "Object" child returns to the pose recorded at its last place.
+        // A piece that was never placed has no earlier pose to go back to, so cancelling deletes
+        // it. Otherwise its "Object" child returns to the pose recorded at its last place. Either
+        // way the save is written again, as a rotate has saved the pose it undoes.
         if (objectToPlace._hasBeenPlacedBefore == false)
         {
-            Destroy(objectToPlace.gameObject);
+            objectToPlace.DeleteObject();
             objectToPlace = null;
         }
         else
@@ -108,8 +109,10 @@ public class BuildingSystem : MonoBehaviour
             objTransform.position = objectToPlace._lastPos;
             objTransform.rotation = Quaternion.Euler(objectToPlace._lastRot);
             objectToPlace.Place();
+            objectManager.UpdateDataList(objectToPlace);
             objectToPlace = null;
         }
+        objectManager.SaveBuilding();
 
     }
 

@@ -98,12 +98,11 @@ public class ObjectManager : MonoBehaviour
     [ContextMenu("Load Building")]
     public void LoadBuilding()
     {
-        // The scene is cleared first so loaded pieces don't duplicate. ReadAllText throws if the
-        // file is missing.
-        ClearBuilding();
-
+        // ReadAllText throws if the file is missing, so the file is read before the scene is
+        // cleared, and the scene is cleared so loaded pieces don't duplicate.
         string filePath = System.IO.Path.Combine(Application.persistentDataPath, $"savefile{saveDataid}.json");
         string jsonString = System.IO.File.ReadAllText(filePath);
+        ClearBuilding();
 
         BuildingStructs.SaveData data = JsonUtility.FromJson<BuildingStructs.SaveData>(jsonString);
 

@@ -54,12 +54,13 @@ public class HousingTests : SceneTest
     }
 
     [Fact]
-    public void CancelRemovesAPieceNeverPlaced()
+    public void CancelRemovesAPieceNeverPlacedFromSceneAndSave()
     {
-        Run("click Wall", "click Cancel");
+        Run("click Wall", "click Rotate", "click Cancel");
 
         Assert.Equal(0, Building.childCount);
         Assert.Null(BuildingSystem.objectToPlace);
+        Assert.Empty(Saved());
     }
 
     [Fact]
@@ -69,6 +70,7 @@ public class HousingTests : SceneTest
 
         Assert.Equal("(0.50, 0.50, 0.50)", Body(0).position.ToString());
         Assert.Equal("(0.00, 0.00, 0.00)", Body(0).eulerAngles.ToString());
+        Assert.Equal(0f, Saved()[0].rotation.eulerAngles.y, 2);
         Assert.Null(BuildingSystem.objectToPlace);
         Assert.False(CanvasShows(0));
         Assert.Null(Body(0).GetComponent<ObjectDrag>());
@@ -148,12 +150,12 @@ public class HousingTests : SceneTest
     }
 
     [Fact]
-    public void LoadWithNoSaveFileClearsTheBuildingAndLogsTheError()
+    public void LoadWithNoSaveFileKeepsTheBuildingAndLogsTheError()
     {
         Run("click Wall", "click Place");
         File.Delete(SaveFile);
 
         Assert.Contains("FileNotFoundException", Output("click Load"));
-        Assert.Equal(0, Building.childCount);
+        Assert.Equal(1, Building.childCount);
     }
 }

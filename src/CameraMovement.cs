@@ -36,7 +36,6 @@ public class CameraMovement : MonoBehaviour
     void Awake()
     {
         inputActions = new PlayerInputAcionts();
-        inputActions.Camera.Enable();
 
         inputActions.Camera.MiddleClick.started += _ => isDragging = true;
         inputActions.Camera.MiddleClick.canceled += _ => isDragging = false;
@@ -126,6 +125,11 @@ public class CameraMovement : MonoBehaviour
     }
 
 
+    private void OnEnable()
+    {
+        inputActions.Camera.Enable();
+    }
+
     private void OnDisable()
     {
         inputActions.Camera.MiddleClick.started -= _ => isDragging = true;
@@ -141,9 +145,9 @@ public class CameraMovement : MonoBehaviour
     public void TriggerShake() => StartCoroutine(Shake());
 
     /// <summary>
-    /// Jitters local x and y by up to ±magnitude each frame for duration seconds, then restores the
-    /// start position. A shake that comes while one runs is dropped, or it would take the jittered
-    /// position for the start.
+    /// Jitters local x and y by up to ±magnitude each frame for duration seconds, then takes the
+    /// jitter off, so a pan or zoom made meanwhile stays. A shake that comes while one runs is
+    /// dropped, or it would take the jittered position for the start.
     /// </summary>
     private IEnumerator Shake()
     {
@@ -160,6 +164,7 @@ public class CameraMovement : MonoBehaviour
 
             elapsed += Time.deltaTime;
             yield return null;
+            originalPosition = transform.localPosition - new Vector3(x, y, 0);
         }
 
         transform.localPosition = originalPosition;

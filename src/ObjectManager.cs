@@ -32,7 +32,7 @@ public class ObjectManager : MonoBehaviour
                 PlaceableObject obj = other.GetComponentInParent<PlaceableObject>();
                 _list.Add(obj);
                 // "(Clone)" is stripped so the name matches the prefab lookup on load.
-                _objectDataList.Add(new BuildingStructs.ObjectData(id, obj.gameObject.name.Replace("(Clone)", ""), obj.GetComponentInChildren<Renderer>().material.name, other.transform.position, other.transform.rotation, obj.transform.position, obj.transform.rotation));
+                _objectDataList.Add(new BuildingStructs.ObjectData(id, obj.gameObject.name.Replace("(Clone)", ""), obj.GetComponentInChildren<Renderer>().material.name.Replace(" (Instance)", ""), other.transform.position, other.transform.rotation, obj.transform.position, obj.transform.rotation));
                 obj.id = id;
                 // Ids start at 0 each run and only grow.
                 id++;
@@ -51,7 +51,7 @@ public class ObjectManager : MonoBehaviour
         if (index == -1) 
         {
             _list.Add(obj);
-            _objectDataList.Add(new BuildingStructs.ObjectData(id, obj.gameObject.name.Replace("(Clone)", ""), obj.GetComponentInChildren<Renderer>().material.name, obj.objectDrag.transform.position, obj.objectDrag.transform.rotation, obj.transform.position, obj.transform.rotation));
+            _objectDataList.Add(new BuildingStructs.ObjectData(id, obj.gameObject.name.Replace("(Clone)", ""), obj.GetComponentInChildren<Renderer>().material.name.Replace(" (Instance)", ""), obj.objectDrag.transform.position, obj.objectDrag.transform.rotation, obj.transform.position, obj.transform.rotation));
             obj.id = id;
             id++;
         }

@@ -20,7 +20,7 @@ public class CameraMovement : MonoBehaviour
     [SerializeField] private float minPitch = -80f;
     [SerializeField] private float maxPitch = 80f;
 
-    private PlayerInputAcionts inputActions;
+    private PlayerInputActions inputActions;
 
     private bool isDragging;
     private bool isRotating;
@@ -35,7 +35,7 @@ public class CameraMovement : MonoBehaviour
 
     void Awake()
     {
-        inputActions = new PlayerInputAcionts();
+        inputActions = new PlayerInputActions();
 
         inputActions.Camera.MiddleClick.started += _ => isDragging = true;
         inputActions.Camera.MiddleClick.canceled += _ => isDragging = false;

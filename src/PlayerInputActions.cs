@@ -3,7 +3,7 @@ using UnityEngine.InputSystem;
 /// <summary>
 /// Generated from the input actions asset: its one action map, "Camera", of mouse actions.
 /// </summary>
-public class PlayerInputAcionts
+public class PlayerInputActions
 {
     public CameraActions Camera { get; } = new CameraActions();
 

@@ -35,7 +35,7 @@ public class BuildingSystem : MonoBehaviour
     private void Awake()
     {
         // Requires a scene object named exactly "ObjectManager".
-        objectManager = GameObject.Find("ObjectManager").gameObject.GetComponent<ObjectManager>();
+        objectManager = GameObject.Find("ObjectManager").GetComponent<ObjectManager>();
         current = this;
         grid = gridLayout.gameObject.GetComponent<Grid>();
         foreach (GameObject content in prefabsList)
@@ -105,7 +105,7 @@ public class BuildingSystem : MonoBehaviour
         }
         else
         {
-            Transform objTransform = objectToPlace.gameObject.transform.Find("Object").GetComponent<Transform>();
+            Transform objTransform = objectToPlace.gameObject.transform.Find("Object");
             objTransform.position = objectToPlace._lastPos;
             objTransform.rotation = Quaternion.Euler(objectToPlace._lastRot);
             objectToPlace.Place();
@@ -133,7 +133,7 @@ public class BuildingSystem : MonoBehaviour
             objectToPlace.Place();
             // The pose is recorded here so that a later cancel restores to this point.
             objectToPlace._hasBeenPlacedBefore = true;
-            Transform objTransform = objectToPlace.gameObject.transform.Find("Object").GetComponent<Transform>();
+            Transform objTransform = objectToPlace.gameObject.transform.Find("Object");
             objectToPlace._lastPos = objTransform.position;
             objectToPlace._lastRot = objTransform.rotation.eulerAngles;
             objectManager.UpdateDataList(objectToPlace);

@@ -120,7 +120,6 @@ namespace UnityEngine
         public bool activeSelf { get; internal set; } = true;
         public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
 
         public void SetActive(bool value)
         {
